@@ -1,5 +1,7 @@
 using UnityEngine;
 
+public delegate void BallReachHighest(object sender, float offset);
+
 public class BallController : MonoBehaviour {
 	private const float Gravity = 9.8f;
 
@@ -91,7 +93,7 @@ public class BallController : MonoBehaviour {
 			return;
 		}
 		if (jump) {
-			if (gameController.state == GameController.GameState.Stop) {
+			if (gameController.state == GameController.GameState.Ready) {
 				gameController.state = GameController.GameState.Running;
 				rb.gravityScale = gravityScale;
 			}
