@@ -208,7 +208,7 @@ public class GameController : MonoBehaviour {
     {
         // The score goes through GameManager because it is the object kept across scene loads.
         GameManager.instance.score = score;
-        SceneTransition.instance.FadeToScene(1, 0.9f);
+        SceneTransition.instance.FadeToScene(2, 0.9f);
     }
 
     private void ColorChange(object sender, int colorIndex)

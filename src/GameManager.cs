@@ -102,6 +102,12 @@ public class GameManager : MonoBehaviour
         });
         Advertisement.instance.RequestAd(null);
 
+        // The promotion pops up each time the home screen fires its trigger.
+        EventTrigger.instance.SetTriggerCondition(GameConsts.TRIGGER_SHOW_CROSS_PROMOTION, 0, 1, true, false, () => {
+            GameObject promotion = Instantiate(Resources.Load("CrossPromotion") as GameObject);
+            promotion.GetComponent<CrossPromotionController>().SetImage(System.IO.Path.Combine(Application.streamingAssetsPath, "promotion.png"));
+        });
+
         RateApp.instance.SetAppID(GameConsts.APPID);
         RateApp.instance.SetPromptCondition(GameConsts.TRIGGER_SHOW_RATE_PROMPT, 10, true);
     }

@@ -23,13 +23,13 @@ public class GameOverScript : MonoBehaviour {
         scoreText.text = score.ToString();
 
         int highest = PlayerPrefs.GetInt(GameConsts.BEST_SCORE, 0);
-        bestText.text = highest.ToString();
-        // The best score shown is the old value, so a new record appears under SCORE while BEST
-        // shows the previous best.
+        // A new record is saved first, so BEST shows the best as saved.
         if (score > highest)
         {
+            highest = score;
             PlayerPrefs.SetInt(GameConsts.BEST_SCORE, score);
         }
+        bestText.text = highest.ToString();
 
         // The ad trigger only counts games with a score above zero. The rate prompt and score
         // submission happen for every game.

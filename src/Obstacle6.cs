@@ -34,9 +34,15 @@ public class Obstacle6 : ObstacleBase
         cross.SetRotationSpeed(Random.Range(minRotationSpeed, maxRotationSpeed));
 
         this.height = cross.GetHeight();
-        // Uses the cross's height for both sides; this obstacle has no CheckCollision override, so
-        // it uses the per-segment check.
+        // Uses the cross's height for both sides.
         this.width = this.height;       // 4 sticks in a symmetrical cross
         SetColorChangeIndex(cross.GetColorIndex());
+    }
+
+    public override bool CheckCollision(BallController ballController)
+    {
+        // The cross's per-stick check decides.
+        base.CheckCollision(ballController);
+        return cross.CheckCollision(ballController);
     }
 }
