@@ -12,7 +12,7 @@ namespace UnityEngine
 
         public Vector3 localPosition;
         public Vector3 localScale = Vector3.one;
-        internal Quaternion localRotation;
+        public Quaternion localRotation;
 
         public Transform parent
         {
