@@ -8,7 +8,6 @@ namespace UnityEngine
 {
     public enum ForceMode2D
     {
-        Force,
         Impulse,
     }
 
@@ -18,9 +17,10 @@ namespace UnityEngine
         public float gravityScale = 1f;
         public float mass = 1f;
 
+        // An impulse changes the velocity at once.
         public void AddForce(Vector2 force, ForceMode2D mode)
         {
-            velocity = velocity + force / mass * (mode == ForceMode2D.Impulse ? 1f : Time.deltaTime);
+            velocity = velocity + force / mass;
         }
     }
 
