@@ -213,9 +213,9 @@ public static class Scenes
     }
 
     // Sticks joining the corners in turn, Stick1 from the first corner to the second.
-    static void Sticks(Transform parent, string name, float x, float scale, params Vector2[] corners)
+    static void Sticks(Transform parent, string name, params Vector2[] corners)
     {
-        Transform shape = Shape(parent, name, x, 0f, scale, true).transform;
+        Transform shape = Shape(parent, name, 0f, 0f, 1f, true).transform;
         for (int i = 0; i < corners.Length; i++)
             Stick(shape, "Stick" + (i + 1), corners[i], corners[(i + 1) % corners.Length]);
     }
@@ -307,9 +307,9 @@ public static class Scenes
                 Ring(t, "Circle1", -0.75f, 0f, 0.5f, 1.5f);
                 Ring(t, "Circle2", 0.75f, 0f, 0.5f, 1.5f);
                 break;
-            case 3: Sticks(t, "Square", 0f, 1f, Square(2f)); break;
-            case 4: Sticks(t, "Diamond", 0f, 1f, Diamond(2f)); break;
-            case 5: Sticks(t, "Triangle", 0f, 1f, Triangle(2.4f)); break;
+            case 3: Sticks(t, "Square", Square(2f)); break;
+            case 4: Sticks(t, "Diamond", Diamond(2f)); break;
+            case 5: Sticks(t, "Triangle", Triangle(2.4f)); break;
             case 6: Cross(t, "Cross", -1.1f, 1f, 1.5f); break;
             case 7:
                 Cross(t, "Cross1", -0.75f, 0.5f, 1.5f);
@@ -352,12 +352,12 @@ public static class Scenes
                 break;
             case 17:
                 Ring(t, "Circle", 0f, 0f, 1f, 0.7f);
-                Sticks(t, "Diamond", 0f, 1f, Diamond(2f));
+                Sticks(t, "Diamond", Diamond(2f));
                 break;
             case 18:
             case 19:
                 Ring(t, "Circle", 0f, 0f, 1f, 1.6f);
-                Sticks(t, "Triangle", 0f, 1f, Triangle(1.6f));
+                Sticks(t, "Triangle", Triangle(1.6f));
                 break;
             case 20: DotDiamond(t); break;
         }

@@ -51,7 +51,7 @@ namespace UnityEngine
 
         public static Object FindObjectOfType(Type type)
         {
-            foreach (GameObject go in Host.Live())
+            foreach (GameObject go in Host.objects)
                 if (go.activeInHierarchy)
                     foreach (Component c in go.components)
                         if (type.IsInstanceOfType(c))
@@ -62,7 +62,7 @@ namespace UnityEngine
         public static T[] FindObjectsOfType<T>() where T : Object
         {
             List<T> found = new List<T>();
-            foreach (GameObject go in Host.Live())
+            foreach (GameObject go in Host.objects)
                 if (go.activeInHierarchy)
                     foreach (Component c in go.components)
                         if (c is T t)
@@ -144,7 +144,7 @@ namespace UnityEngine
 
         public static GameObject FindGameObjectWithTag(string tag)
         {
-            foreach (GameObject go in Host.Live())
+            foreach (GameObject go in Host.objects)
                 if (go.tag == tag && go.activeInHierarchy)
                     return go;
             return null;
