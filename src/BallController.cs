@@ -75,10 +75,8 @@ public class BallController : MonoBehaviour {
 			Touch touch = Input.touches [0];
 			if (touch.phase == TouchPhase.Began) {
 				jump = true;
+				SoundManager.instance.PlayEffect (SoundManager.SoundType.TAP);
 			}
-		}
-		if (jump) {
-			SoundManager.instance.PlayEffect (SoundManager.SoundType.TAP);
 		}
 
 		if (transform.position.y >= maxHeight) {

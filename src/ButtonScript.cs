@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine.SocialPlatforms;
 using UnityEngine;
 
@@ -23,7 +24,6 @@ public class ButtonScript : MonoBehaviour {
 			break;
 			case "RankButton":
 				NativeBridge.instance.ShowLeaderboard(GameConsts.LEADERBOARD);
-				NativeBridge.instance.ShowLeaderboard(GameConsts.LEADERBOARD);
 				break;
 			case "ShareButton":
 		        // iOS download image , can be tested iOS device only
@@ -32,11 +32,18 @@ public class ButtonScript : MonoBehaviour {
 
 				string content = string.Format(Lang.instance.q("Wow! I got {0} points in Swap Color! Really Challenging game. Play with me:{1}"), 
 				                               GameManager.instance.score, GameConsts.DOWNLOAD_URL);
-				NativeBridge.instance.ShareImageAndText (screenshotPath, content);
+				StartCoroutine (ShareAfterCapture (screenshotPath, content));
 				break;
 			default:
 				Debug.Log ("unexpected button " + gameObject.name);
 				break;
 		}
+	}
+
+	// The capture is written only at the end of the frame, so the share waits for the next one.
+	IEnumerator ShareAfterCapture(string screenshotPath, string content)
+	{
+		yield return null;
+		NativeBridge.instance.ShareImageAndText (screenshotPath, content);
 	}
 }

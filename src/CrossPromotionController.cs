@@ -6,6 +6,7 @@ using UnityEngine.UI;
 public class CrossPromotionController : MonoBehaviour {
 
     public Image promotionImage;
+    private Texture2D tex;
 
 	// Use this for initialization
 	void Start () {
@@ -20,7 +21,7 @@ public class CrossPromotionController : MonoBehaviour {
     public void SetImage(string imagePath) {
         try {
             byte[] data = File.ReadAllBytes(imagePath);
-            Texture2D tex = new Texture2D(4,4,TextureFormat.RGBA32,false);
+            tex = new Texture2D(4,4,TextureFormat.RGBA32,false);
             tex.LoadImage(data);
 			promotionImage.sprite = Sprite.Create(tex, new Rect(0f,0f,tex.width, tex.height), new Vector2(0.5f, 0.5f));
 		}
@@ -28,6 +29,11 @@ public class CrossPromotionController : MonoBehaviour {
 			Debug.Log(e);
 		}
     }
+
+	// The texture made at runtime goes with the popup.
+	void OnDestroy () {
+		Destroy (tex);
+	}
 
 	public void OnCloseButtonClicked() {
 		Destroy (gameObject);

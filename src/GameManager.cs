@@ -51,6 +51,7 @@ public class GameManager : MonoBehaviour
         {
             // A duplicate from reloading a scene is destroyed. The instance already kept goes on.
             Destroy(this.gameObject);
+            return;
         }
         DontDestroyOnLoad(s_instance.gameObject);
 

@@ -30,8 +30,7 @@ public class Obstacle10 : ObstacleBase
 
     public override void SetupObstacle()
     {
-        // The passable colour is drawn from 0 to 2, never 3.
-        int passableIndex = Random.Range(0, 3);
+        int passableIndex = Random.Range(0, GameConsts.COLORS.Length);
         int[] array = new int[3];
         int j = 0;
         // The three colours other than the passable one are collected, which assumes exactly 4

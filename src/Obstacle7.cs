@@ -35,7 +35,7 @@ public class Obstacle7 : ObstacleBase
     public override void SetupObstacle()
     {
         // passable color is the same for both crosses
-        int commonColor = Random.Range(0, 3);
+        int commonColor = Random.Range(0, GameConsts.COLORS.Length);
         int[] restColor = new int[3];
         int index = 0;
         for (int i = 0; i < GameConsts.COLORS.Length; i++)

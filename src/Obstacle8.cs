@@ -35,7 +35,7 @@ public class Obstacle8 : ObstacleBase
     {
         // Same colour scheme as Obstacle7: a shared passable colour in slot 0 and the rest
         // shuffled separately per circle.
-        int commonColor = Random.Range(0, 3);
+        int commonColor = Random.Range(0, GameConsts.COLORS.Length);
         int[] restColor = new int[3];
         int index = 0;
         for (int i = 0; i < GameConsts.COLORS.Length; i++)

@@ -13,9 +13,7 @@ public class ShuffleHorizontal : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        // The step is fixed once from the first frame's deltaTime, so movement per frame does not
-        // follow later frame-rate changes.
-        speed = ratio * Time.deltaTime;
+        speed = ratio;
     }
 
     // Update is called once per frame
@@ -30,6 +28,8 @@ public class ShuffleHorizontal : MonoBehaviour
         {
             speed = -speed;
         }
-        gameObject.transform.Translate(speed, 0, 0);
+        // The step follows each frame's deltaTime, so the speed on screen does not depend on the
+        // frame rate.
+        gameObject.transform.Translate(speed * Time.deltaTime, 0, 0);
     }
 }

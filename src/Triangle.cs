@@ -12,9 +12,7 @@ public class Triangle : ShapeBase
 
         // sprite of stick1 is the same as others
         Sprite stickSprite = spriteArray[0].GetComponent<SpriteRenderer>().sprite;
-        // Uses localScale here, while SetScale uses lossyScale, so the two results differ when the
-        // parent is scaled.
-        height = 1.15f * stickSprite.bounds.size.y * spriteArray[0].transform.localScale.y;
+        height = 1.15f * stickSprite.bounds.size.y * spriteArray[0].transform.lossyScale.y;
         width = height;
     }
 

@@ -88,10 +88,13 @@ public class JobTests : GameTest
 
         GameManager.instance.score = 4;
         Host.LoadScene(2);
-        Click("ShareButton");
+        Assert.True(Host.Click("ShareButton"));
         said = Said();
         Assert.Contains("screen capture: Screenshot.png", said);
-        Assert.Contains("NativeBridge: share Screenshot.png with \"Wow! I got 4 points", said);
+        // The capture is written at the end of the frame; the share waits for it.
+        Assert.DoesNotContain("NativeBridge: share", said);
+        Host.Frame();
+        Assert.Contains("NativeBridge: share Screenshot.png with \"Wow! I got 4 points", Said());
     }
 
     [Fact]
