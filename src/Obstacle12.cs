@@ -84,7 +84,7 @@ public class Obstacle12 : ObstacleBase
         int temp = indices[passableColumn];
         indices[passableColumn] = passableColorIndex;
         indices[passableColorIndex] = temp;
-        ShufflArrayWithException(indices, passableColumn);
+        ShuffleArrayWithException(indices, passableColumn);
 
         // The half whose column holds the passable colour keeps the current order; the other half
         // is fully shuffled and the passable colour's new column is found again.

@@ -42,11 +42,11 @@ public class Obstacle15 : ObstacleBase
         indices[0] = passableIndex;
         indices[passableIndex] = temp;
 
-        ShufflArrayWithException(indices, 0);
+        ShuffleArrayWithException(indices, 0);
         circle1.SetupColor(indices, 0);
-        ShufflArrayWithException(indices, 0);
+        ShuffleArrayWithException(indices, 0);
         circle2.SetupColor(indices, 0);
-        ShufflArrayWithException(indices, 0);
+        ShuffleArrayWithException(indices, 0);
         circle3.SetupColor(indices, 0);
 
         float scale = Random.Range(minScale, maxScale);

@@ -39,9 +39,9 @@ public class Obstacle18 : ObstacleBase
         indices[0] = passableIndex;
         indices[passableIndex] = temp;
 
-        ShufflArrayWithException(indices, 0);
+        ShuffleArrayWithException(indices, 0);
         circle.SetupColor(indices, 0);
-        ShufflArrayWithException(indices, 0);
+        ShuffleArrayWithException(indices, 0);
         triangle.SetupColor(indices, 0);
 
         float scale = Random.Range(minScale, maxScale);

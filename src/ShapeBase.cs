@@ -49,7 +49,7 @@ public abstract class ShapeBase
     }
 
     // Shuffle an array, but will not swap the element at exceptionIndex
-    protected int[] ShufflArrayWithException(int[] indices, int exceptionIndex)
+    protected int[] ShuffleArrayWithException(int[] indices, int exceptionIndex)
     {
         for (int i = 0; i < indices.Length - 1; i++)
         {

@@ -13,7 +13,7 @@ public class RuleTests : GameTest
     class Shuffler : ShapeBase
     {
         public int[] Shuffle(int[] a) { return ShuffleArray(a); }
-        public int[] Shuffle(int[] a, int except) { return ShufflArrayWithException(a, except); }
+        public int[] Shuffle(int[] a, int except) { return ShuffleArrayWithException(a, except); }
     }
 
     [Fact]
