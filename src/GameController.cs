@@ -49,7 +49,7 @@ public class GameController : MonoBehaviour {
 
     public List<ObstacleBase> obstacles = new List<ObstacleBase>();
 
-    private int obstalceCount;
+    private int obstacleCount;
 
     Vector2 newPosition;
 
@@ -97,8 +97,8 @@ public class GameController : MonoBehaviour {
         Vector3 ballPosition = new Vector3(0f, GameManager.instance.cameraHeight * 0.5f, 0f);
         // Both opening obstacles use prefab index 8, so obstaclePrefabs needs at least nine
         // entries.
-        ObstacleBase ob1 = CreateObtacle(obstaclePrefabs[8], ballPosition);
-        ObstacleBase ob2 = CreateObtacle(obstaclePrefabs[8], ballPosition );
+        ObstacleBase ob1 = CreateObstacle(obstaclePrefabs[8], ballPosition);
+        ObstacleBase ob2 = CreateObstacle(obstaclePrefabs[8], ballPosition );
 
         // Places the second obstacle one gap above the first: the two half heights plus
         // obstacleDistance.
@@ -107,17 +107,17 @@ public class GameController : MonoBehaviour {
         ob2.obstacle.SetActive(false);
     }
 
-    ObstacleBase CreateObtacle (GameObject obstacleGO, Vector3 pos)
+    ObstacleBase CreateObstacle (GameObject obstacleGO, Vector3 pos)
     {
         // The obstacle is parented to obstacleHolder so that scrolling the holder moves it. The
         // color changer is not parented.
         GameObject ob = Instantiate(obstacleGO, pos, Quaternion.identity);
         ob.transform.SetParent(obstacleHolder.transform);
 
-        GameObject bcc = Instantiate(colorChangePrefabs, pos, Quaternion.identity);
+        GameObject colorChange = Instantiate(colorChangePrefabs, pos, Quaternion.identity);
 
         // The prefab's name, not the clone's, selects the shape type.
-        ObstacleBase obBase = ObstacleBase.CreateObstacle(obstacleGO.name, ob, bcc);
+        ObstacleBase obBase = ObstacleBase.CreateObstacle(obstacleGO.name, ob, colorChange);
         obstacles.Add(obBase);
         return obBase;
     }
@@ -153,11 +153,11 @@ public class GameController : MonoBehaviour {
         // min 3 reach the floor after 10 stars.
         obstacleDistance = obstacleDistance > minObstacleDistance ? obstacleDistance : minObstacleDistance;
 
-        GameObject stp = Instantiate (starParticle, star.transform.position, Quaternion.identity);
-        stp.transform.SetParent(obstacleHolder.transform);
-        ParticleSystem pm = stp.GetComponent<ParticleSystem>();
+        GameObject particle = Instantiate (starParticle, star.transform.position, Quaternion.identity);
+        particle.transform.SetParent(obstacleHolder.transform);
+        ParticleSystem pm = particle.GetComponent<ParticleSystem>();
         // The effect is destroyed after one run of its particle system.
-        Destroy(stp, pm.main.duration);
+        Destroy(particle, pm.main.duration);
     }
 
     void Update()
@@ -188,7 +188,7 @@ public class GameController : MonoBehaviour {
         ballController.gameObject.GetComponent<Rigidbody2D>().gravityScale = 0f;
         ballController.gameObject.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
 
-        GameObject stp = Instantiate (ballParticle, ballController.transform.position, Quaternion.identity);
+        GameObject particle = Instantiate (ballParticle, ballController.transform.position, Quaternion.identity);
         ballController.gameObject.SetActive(false);
 
         Color color = cover.GetComponent<Image>().color;
@@ -199,7 +199,7 @@ public class GameController : MonoBehaviour {
 
         Debug.Log("ball collied");
 
-        ParticleSystem pm = stp.GetComponent<ParticleSystem>();
+        ParticleSystem pm = particle.GetComponent<ParticleSystem>();
         // The score screen opens partway through the burst effect, at 60% of its duration.
         Invoke("GotoGameOver", pm.main.duration * 0.6f);
     }
@@ -247,7 +247,7 @@ public class GameController : MonoBehaviour {
 
                         int index = Random.Range(0, availableObstacles.Count);
                         // Spawned out of sight and moved into place once its height is known.
-                        ObstacleBase ob = CreateObtacle(availableObstacles[index], new Vector3(0f, 100f, 0f  ));
+                        ObstacleBase ob = CreateObstacle(availableObstacles[index], new Vector3(0f, 100f, 0f  ));
                         ob.obstacle.SetActive(false);
                         ob.obstacle.transform.position = new Vector3(0f, lastObstacle.obstacle.transform.position.y + lastObstacle.GetHeight() * 0.5f + ob.GetHeight() * 0.5f + obstacleDistance, 0f);
 
