@@ -20,12 +20,12 @@ public class DotCircle : Circle
             ++idx;
         }
 
-        float tmpRadius = spriteArray[0].GetComponent<SpriteRenderer>().bounds.size.y * 0.5f;
-        float tmpRadius2 = (spriteArray[0].transform.position - obstacle.transform.position).magnitude;
+        float dotRadius = spriteArray[0].GetComponent<SpriteRenderer>().bounds.size.y * 0.5f;
+        float centerDistance = (spriteArray[0].transform.position - obstacle.transform.position).magnitude;
         // The ring is the dot center radius plus or minus half a dot. Example: dots 0.2 wide at
         // distance 1 give radii 1.1 and 0.9.
-        outerRadius = tmpRadius + tmpRadius2;
-        innerRadius = tmpRadius2 - tmpRadius;
+        outerRadius = dotRadius + centerDistance;
+        innerRadius = centerDistance - dotRadius;
         height = 2f * outerRadius;
         width = height;
 
@@ -51,10 +51,10 @@ public class DotCircle : Circle
     public void SetScale(float scale)
     {
         obstacle.transform.localScale = new Vector3(scale, scale, 1f);
-        float tmpRadius = spriteArray[0].GetComponent<SpriteRenderer>().bounds.size.y * 0.5f;
-        float tmpRadius2 = (spriteArray[0].transform.position - obstacle.transform.position).magnitude;
-        outerRadius = tmpRadius + tmpRadius2;
-        innerRadius = tmpRadius2 - tmpRadius;
+        float dotRadius = spriteArray[0].GetComponent<SpriteRenderer>().bounds.size.y * 0.5f;
+        float centerDistance = (spriteArray[0].transform.position - obstacle.transform.position).magnitude;
+        outerRadius = dotRadius + centerDistance;
+        innerRadius = centerDistance - dotRadius;
         height = 2f * outerRadius;
         width = height;
         

@@ -76,14 +76,14 @@ public class StickArray : ShapeBase {
     }
 
     // useful when shuffling, set shuffling speed and boundaries
-    public void SetShuffleParams(float leftBoundary, float rightBoundary, float ration)
+    public void SetShuffleParams(float leftBoundary, float rightBoundary, float ratio)
     {
         // Needs a ShuffleHorizontal component on the obstacle; without one the assignments below
         // throw.
         ShuffleHorizontal shuffleHorizontal = obstacle.GetComponent<ShuffleHorizontal>();
         shuffleHorizontal.rightBoundary = rightBoundary;
         shuffleHorizontal.leftBoundary = leftBoundary;
-        shuffleHorizontal.ratio = ration;
+        shuffleHorizontal.ratio = ratio;
     }
 
 
