@@ -35,7 +35,7 @@ public class Obstacle11 : ObstacleBase
 
         // The passable column is chosen independently of the shuffled colours, so any colour can
         // be the passable one.
-        int passableIndex = Random.Range(0, 4);
+        int passableIndex = Random.Range(0, indices.Length);
         stickArray1.SetupColor(indices, passableIndex);
 
         //shuffle StickArray2

@@ -31,7 +31,7 @@ public class Obstacle2 : ObstacleBase
 
     public override void SetupObstacle()
     {
-        int passableIndex = Random.Range(0, 4);
+        int passableIndex = Random.Range(0, GameConsts.COLORS.Length);
         int[] array = new int[3];
         int j = 0;
         // Collects the three colours other than the passable one; this assumes exactly 4 colours.
