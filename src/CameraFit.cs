@@ -10,8 +10,7 @@ public class CameraFit : MonoBehaviour {
         float height = Screen.height;
         Debug.Log(string.Format("screen({0}, {1}) ratio {2}", width, height, cam.aspect));
         // camera orthographicSize is half of the actual height
-        float camSize = cam.orthographicSize;
-        camSize = devWidth / (2 * cam.aspect);
+        float camSize = devWidth / (2 * cam.aspect);
 
         // set size
         cam.orthographicSize = camSize;

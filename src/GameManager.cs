@@ -7,7 +7,7 @@ using LitJson;
 /// </summary>
 public class GameManager : MonoBehaviour
 {
-    public System.Collections.Generic.Dictionary<string, int> obstaclesData = new Dictionary<string, int>();
+    public Dictionary<string, int> obstaclesData = new Dictionary<string, int>();
 
     public float cameraHeight;
     public float cameraWidth;

@@ -1,4 +1,4 @@
-using System;
+using UnityEngine;
 
 public class Obstacle9 : ObstacleBase
 {
@@ -8,9 +8,9 @@ public class Obstacle9 : ObstacleBase
     private float minRotationSpeed = 90f;
     private float maxRotationSpeed = 120f;
     
-    public Obstacle9(UnityEngine.GameObject obstacle, UnityEngine.GameObject colorChange) : base(obstacle, colorChange)
+    public Obstacle9(GameObject obstacle, GameObject colorChange) : base(obstacle, colorChange)
     {
-        foreach (UnityEngine.Transform child in obstacle.transform)
+        foreach (Transform child in obstacle.transform)
         {
             if (child.CompareTag("Shape"))
             {
@@ -25,8 +25,8 @@ public class Obstacle9 : ObstacleBase
     {
         circle.RandomColor();
         // The height must be read after SetScale.
-        circle.SetScale(UnityEngine.Random.Range(minScale, maxScale));
-        circle.SetRotationSpeed(UnityEngine.Random.Range(minRotationSpeed, maxRotationSpeed));
+        circle.SetScale(Random.Range(minScale, maxScale));
+        circle.SetRotationSpeed(Random.Range(minRotationSpeed, maxRotationSpeed));
         this.height = circle.GetHeight();
         this.width = this.height;
         SetColorChangeIndex(circle.GetColorIndex());
