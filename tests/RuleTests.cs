@@ -5,7 +5,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The rules, branches and error paths that the jobs rest on.
+// The rules, branches and error paths that the play tests rest on.
 public class RuleTests : GameTest
 {
     const int NoCollision = 9, Shape = 10;

@@ -3,8 +3,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// One short test for each job of shared/JOBS.md, played through the player's scenes.
-public class JobTests : GameTest
+// One short test for each thing the game does, played through the player's scenes.
+public class PlayTests : GameTest
 {
     static int Count(string text, string part)
     {
